@@ -96,7 +96,7 @@ namespace Update
         {
             try
             {
-                Invoke(new MethodInvoker(() =>
+                BeginInvoke(new MethodInvoker(() =>
                 {
                     timDownTime.Start();
                     txtUpdate.AppendText("\r\n一秒后开始下载，初始化下载引擎中！");
