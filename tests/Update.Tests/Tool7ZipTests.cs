@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using ICSharpCode.SharpZipLib.Zip;
 using Update.Comm;
 using Xunit;
 
@@ -30,6 +31,10 @@ namespace Update.Tests
         public void FolderRoundTrip(string password)
         {
             Assert.Equal(CompressResults.Success, Tool7Zip.Compress7zZip(scratch + @"\src", scratch + @"\zip\Update.zip", password));
+            using (var zip = new ZipFile(scratch + @"\zip\Update.zip"))
+            {
+                Assert.Equal(password != "", zip.GetEntry("a.txt").IsCrypted);
+            }
             Assert.Equal(UnCompressResults.Success, Tool7Zip.UnCompress7zZip(scratch + @"\zip\Update.zip", scratch + @"\out", password));
 
             Assert.Equal("first", File.ReadAllText(scratch + @"\out\a.txt"));
