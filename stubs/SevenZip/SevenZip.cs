@@ -43,7 +43,12 @@ namespace SevenZip
 
         public void CompressFiles(string archiveName, params string[] fileFullNames)
         {
-            using (var zip = new ZipOutputStream(File.Create(archiveName)))
+            CompressFilesEncrypted(archiveName, null, fileFullNames);
+        }
+
+        public void CompressFilesEncrypted(string archiveName, string password, params string[] fileFullNames)
+        {
+            using (var zip = new ZipOutputStream(File.Create(archiveName)) { Password = password })
             {
                 zip.SetLevel(Deflater.BEST_SPEED);
                 foreach (var file in fileFullNames)

@@ -41,11 +41,17 @@ namespace Update.Tests
             Assert.Equal("second", File.ReadAllText(scratch + @"\out\sub\b.txt"));
         }
 
-        [Fact]
-        public void FileRoundTrip()
+        [Theory]
+        [InlineData("")]
+        [InlineData("secret")]
+        public void FileRoundTrip(string password)
         {
-            Assert.Equal(CompressResults.Success, Tool7Zip.Compress7zZip(scratch + @"\src\sub\b.txt", scratch + @"\zip\b.zip", ""));
-            Assert.Equal(UnCompressResults.Success, Tool7Zip.UnCompress7zZip(scratch + @"\zip\b.zip", scratch + @"\out", ""));
+            Assert.Equal(CompressResults.Success, Tool7Zip.Compress7zZip(scratch + @"\src\sub\b.txt", scratch + @"\zip\b.zip", password));
+            using (var zip = new ZipFile(scratch + @"\zip\b.zip"))
+            {
+                Assert.Equal(password != "", zip.GetEntry("b.txt").IsCrypted);
+            }
+            Assert.Equal(UnCompressResults.Success, Tool7Zip.UnCompress7zZip(scratch + @"\zip\b.zip", scratch + @"\out", password));
 
             Assert.Equal(new[] { "b.txt" }, Array.ConvertAll(Directory.GetFiles(scratch + @"\out"), Path.GetFileName));
         }

@@ -58,8 +58,10 @@ namespace Update.Comm
                         tmp.CompressDirectory(objectPathName, objectZipPathName, strPassword);
                     }
                 }
-                else
+                else if (string.IsNullOrEmpty(strPassword))
                     tmp.CompressFiles(objectZipPathName, objectPathName);//对文件进行压缩
+                else
+                    tmp.CompressFilesEncrypted(objectZipPathName, strPassword, objectPathName);
                 return CompressResults.Success;
             }
             catch (Exception ex)
