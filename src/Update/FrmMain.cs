@@ -126,6 +126,11 @@ namespace Update
                     taskId = XL.XL_CreateTask(param);
                     //开始下载
                     bool XL_StartTask = XL.XL_StartTask(taskId);
+                    if (!XL_StartTask)
+                    {
+                        BeginInvoke(new MethodInvoker(timDownTime.Stop));
+                        MessageBox.Show("XL_StartTask启动下载失败，请手动下载更新解压覆盖");
+                    }
                 }
                 else
                 {
@@ -189,6 +194,13 @@ namespace Update
                 //自动转换KB/KB速度
                 lblKbS.Text = string.Format(lblKbS.Tag.ToString(), GetHumanReadableFileSize(info.nSpeed));
 
+                //下载失败
+                if (info.stat == XL.DOWN_TASK_STATUS.TSC_ERROR)
+                {
+                    timDownTime.Stop();
+                    MessageBox.Show("下载失败，请手动下载更新解压覆盖。");
+                }
+
                 //下载完成
                 if (info.stat == XL.DOWN_TASK_STATUS.TSC_COMPLETE)
                 {
@@ -215,8 +227,8 @@ namespace Update
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.ToString());
                 timDownTime.Stop();
+                MessageBox.Show(ex.ToString());
             }
         }
 
