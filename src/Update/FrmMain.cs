@@ -256,7 +256,7 @@ namespace Update
 
                 Process.Start(Application.StartupPath + "\\WellerexTest.exe");
 
-                this.Close();
+                Invoke(new MethodInvoker(Close));
             }
             else
             {
@@ -271,16 +271,16 @@ namespace Update
         /// <returns></returns>
         private string GetHumanReadableFileSize(long fileSize)
         {
-            var fileSizeW = fileSize / (1 << 30); //Gb
-            if (fileSizeW > 0)
+            var fileSizeW = fileSize / (double)(1 << 30); //Gb
+            if (fileSizeW >= 1)
                 return String.Format("{0} Gb", Math.Round((double)fileSizeW, 2));
 
-            var fileSizeM = fileSize / (1 << 20); //Mb
-            if (fileSizeM > 0)
+            var fileSizeM = fileSize / (double)(1 << 20); //Mb
+            if (fileSizeM >= 1)
                 return String.Format("{0} Mb", Math.Round((double)fileSizeM, 2));
 
-            var fileSizeK = fileSize / (1 << 10); //Kb
-            if (fileSizeK > 0)
+            var fileSizeK = fileSize / (double)(1 << 10); //Kb
+            if (fileSizeK >= 1)
                 return String.Format("{0} Kb", Math.Round((double)fileSizeK, 2));
 
             return String.Format("{0} b", fileSize); //B

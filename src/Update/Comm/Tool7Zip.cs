@@ -25,8 +25,7 @@ namespace Update.Comm
                 SevenZipCompressor tmp = new SevenZipCompressor();
                 tmp.CompressionLevel = CompressionLevel.Fast;
                 tmp.ArchiveFormat = OutArchiveFormat.Zip;
-                int nEnd = objectPathName.LastIndexOf('\\');
-                string objPatent = objectPathName.Substring(0, nEnd);
+                string objPatent = System.IO.Path.GetDirectoryName(objectPathName);
 
                 if (!System.IO.Directory.Exists(objectPathName) && !System.IO.File.Exists(objectPathName))
                 {
@@ -106,8 +105,10 @@ namespace Update.Comm
                     tmp = new SevenZipExtractor(zipFilePathName, strPassword);
                 }
                 //解压zip文件
-                tmp.ExtractArchive(unCompressDir);
-                tmp.Dispose();
+                using (tmp)
+                {
+                    tmp.ExtractArchive(unCompressDir);
+                }
                 #endregion
                 return UnCompressResults.Success;
             }
