@@ -184,7 +184,7 @@ namespace Update
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "萝莉云更新程序";
             this.TopMost = true;
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmDownCodecs_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmMain_FormClosing);
             this.Load += new System.EventHandler(this.FrmMain_Load);
             this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FrmMain_MouseDown);
             this.pnlShow.ResumeLayout(false);

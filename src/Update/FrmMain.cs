@@ -150,7 +150,7 @@ namespace Update
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void FrmDownCodecs_FormClosing(object sender, FormClosingEventArgs e)
+        private void FrmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
             //停止SDK下载
             XL.XL_StopTask(taskId);
