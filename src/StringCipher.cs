@@ -16,7 +16,7 @@ public static class StringCipher
     {
         if (QStr != null)
         {
-            return DESCrypt.string_Encrypt(QStr.ToString(), StringCipher.Password);
+            return DESCrypt.string_Encrypt(QStr, StringCipher.Password);
         }
 
         return null;
@@ -31,7 +31,7 @@ public static class StringCipher
     {
         if (QStr != null)
         {
-            return DESCrypt.string_Decrypt(QStr.ToString(), StringCipher.Password); ;
+            return DESCrypt.string_Decrypt(QStr, StringCipher.Password);
         }
 
         return null;

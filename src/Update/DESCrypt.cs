@@ -46,7 +46,6 @@ namespace Update
             {
                 ret.AppendFormat("{0:X2}", b);
             }
-            ret.ToString();
             return ret.ToString();
         }
 
@@ -79,8 +78,7 @@ namespace Update
                 byte[] inputByteArray = new byte[pToDecrypt.Length / 2];
                 for (int x = 0; x < pToDecrypt.Length / 2; x++)
                 {
-                    int i = (Convert.ToInt32(pToDecrypt.Substring(x * 2, 2), 16));
-                    inputByteArray[x] = (byte)i;
+                    inputByteArray[x] = (byte)Convert.ToInt32(pToDecrypt.Substring(x * 2, 2), 16);
                 }
 
                 des.Key = Encoding.Default.GetBytes(sKey);
@@ -91,7 +89,6 @@ namespace Update
                 cs.Write(inputByteArray, 0, inputByteArray.Length);
                 cs.FlushFinalBlock();
 
-                StringBuilder ret = new StringBuilder();
                 return Encoding.Default.GetString(ms.ToArray());
             }
             catch
