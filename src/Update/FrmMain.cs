@@ -181,12 +181,12 @@ namespace Update
             try
             {
                 //查询信息
-                bool ok = XL.XL_QueryTaskInfoEx(taskId, info);
+                XL.XL_QueryTaskInfoEx(taskId, info);
 
                 //下载进度
                 pbDown.Value = (int)(info.fPercent * 100);
 
-                lblMsg.Tag = int.Parse(pbDown.Value.ToString()); //当前进度
+                lblMsg.Tag = pbDown.Value; //当前进度
 
                 //自动转换KB/MB
                 lblMsg.Text = String.Format("{0} / {1}", GetHumanReadableFileSize(Math.Abs(info.nTotalDownload)), GetHumanReadableFileSize(Math.Abs(info.nTotalSize)));
@@ -271,17 +271,17 @@ namespace Update
         /// <returns></returns>
         private string GetHumanReadableFileSize(long fileSize)
         {
-            var fileSizeW = fileSize / (double)(1 << 30); //Gb
-            if (fileSizeW >= 1)
-                return String.Format("{0} Gb", Math.Round((double)fileSizeW, 2));
+            var fileSizeG = fileSize / (double)(1 << 30); //Gb
+            if (fileSizeG >= 1)
+                return String.Format("{0} Gb", Math.Round(fileSizeG, 2));
 
             var fileSizeM = fileSize / (double)(1 << 20); //Mb
             if (fileSizeM >= 1)
-                return String.Format("{0} Mb", Math.Round((double)fileSizeM, 2));
+                return String.Format("{0} Mb", Math.Round(fileSizeM, 2));
 
             var fileSizeK = fileSize / (double)(1 << 10); //Kb
             if (fileSizeK >= 1)
-                return String.Format("{0} Kb", Math.Round((double)fileSizeK, 2));
+                return String.Format("{0} Kb", Math.Round(fileSizeK, 2));
 
             return String.Format("{0} b", fileSize); //B
         }
