@@ -20,12 +20,11 @@ namespace Update.Comm
         {
             try
             {
-                string dllpath = (Application.StartupPath) + @"\7z.dll";
+                string dllpath = Application.StartupPath + @"\7z.dll";
                 SevenZipCompressor.SetLibraryPath(dllpath);  //dll
                 SevenZipCompressor tmp = new SevenZipCompressor();
                 tmp.CompressionLevel = CompressionLevel.Fast;
                 tmp.ArchiveFormat = OutArchiveFormat.Zip;
-                string objPatent = System.IO.Path.GetDirectoryName(objectPathName);
 
                 if (!System.IO.Directory.Exists(objectPathName) && !System.IO.File.Exists(objectPathName))
                 {
@@ -34,7 +33,6 @@ namespace Update.Comm
                 }
 
                 int nzEnd = objectZipPathName.LastIndexOf('\\');
-                int nLen = nzEnd + 1;
                 string objzPatent = objectZipPathName.Substring(0, nzEnd);
                 //目标文件夹不存在,创建文件夹
                 if (!System.IO.Directory.Exists(objzPatent))
@@ -80,11 +78,10 @@ namespace Update.Comm
         {
             try
             {
-                string dllpath = (Application.StartupPath) + @"\7z.dll";
+                string dllpath = Application.StartupPath + @"\7z.dll";
                 SevenZipCompressor.SetLibraryPath(dllpath);  //dll
                 #region 解压缩zip，无密码
-                bool oflag = System.IO.File.Exists(zipFilePathName);
-                if (!oflag)
+                if (!System.IO.File.Exists(zipFilePathName))
                 {
                     MessageBox.Show("解压文件不存在！" + zipFilePathName);
                     return UnCompressResults.SourceObjectNotExist;
