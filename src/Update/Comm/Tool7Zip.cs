@@ -33,11 +33,11 @@ namespace Update.Comm
                 }
 
                 int nzEnd = objectZipPathName.LastIndexOf('\\');
-                string objzPatent = objectZipPathName.Substring(0, nzEnd);
+                string objzParent = objectZipPathName.Substring(0, nzEnd);
                 //目标文件夹不存在,创建文件夹
-                if (!System.IO.Directory.Exists(objzPatent))
+                if (!System.IO.Directory.Exists(objzParent))
                 {
-                    System.IO.Directory.CreateDirectory(objzPatent);
+                    System.IO.Directory.CreateDirectory(objzParent);
                 }
                 else//文件已经存在将其删除
                 {
